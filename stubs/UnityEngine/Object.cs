@@ -41,7 +41,6 @@ namespace UnityEngine
         public Animation animation => gameObject.GetComponent<Animation>();
         public AudioSource audio => gameObject.audio;
         public Renderer renderer => gameObject.GetComponent<Renderer>();
-        public ParticleSystem particleSystem => gameObject.particleSystem;
 
         /// <summary>A copy of this component with its field values, on the clone's object.</summary>
         internal virtual Component Copy(GameObject owner)
