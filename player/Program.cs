@@ -1,5 +1,6 @@
 // The start of the game. It does the engine's part: registers the scenes (Scenes.cs), loads
-// GameScene and takes typed commands until the input ends or the game quits.
+// GameScene and takes typed commands until the input ends or the game quits. A click or a key
+// is followed by one more frame, so that a scene it loads has started when it is shown.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -23,18 +24,25 @@ while (!Engine.QuitCalled && (line = Console.ReadLine()) != null)
     else if (command == "click")
     {
         Engine.Click(null);
+        Engine.Frame();
     }
     else if (words.Length == 2 && words[0] == "click")
     {
         var target = int.TryParse(words[1], out var number)
             ? shown.ElementAtOrDefault(number - 1)
             : Engine.Objects.FirstOrDefault(o => o.name == words[1]);
-        if (target != null && Engine.Objects.Contains(target)) Engine.Click(target);
-        else Console.WriteLine("no such object: " + words[1]);
+        if (target == null || !Engine.Objects.Contains(target))
+        {
+            Console.WriteLine("no such object: " + words[1]);
+            continue;
+        }
+        Engine.Click(target);
+        Engine.Frame();
     }
     else if (command == "key escape")
     {
         Engine.Key(KeyCode.Escape);
+        Engine.Frame();
     }
     else if (words.Length == 2 && words[0] == "wait" && float.TryParse(words[1], NumberStyles.Float, CultureInfo.InvariantCulture, out var seconds) && seconds >= 0)
     {

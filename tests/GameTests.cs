@@ -146,8 +146,9 @@ public class GameTests
         var cookies = Find("DiscoLight").GetComponent<CycleCookiesTimer>().cookies;
         Engine.Run(0.9f);
         Assert.Empty(Printed());
-        Engine.Run(1.2f);
+        Engine.Run(0.2f);
         Assert.Equal(new[] { "particles: Fireworks", "sound: Bang" }, Printed());
+        Engine.Run(1f);
         Assert.Same(cookies[1], light.cookie);
         Engine.Run(4f);
         Assert.Equal(4, Printed().Length);
