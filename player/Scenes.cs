@@ -35,11 +35,9 @@ public static class Scenes
         return box.transform;
     }
 
-    static AudioSource Sound(GameObject gameObject, string clip)
+    static void Sound(GameObject gameObject, string clip)
     {
-        var audio = gameObject.AddComponent<AudioSource>();
-        audio.clip = new AudioClip { name = clip };
-        return audio;
+        gameObject.AddComponent<AudioSource>().clip = new AudioClip { name = clip };
     }
 
     static void GameScene()
@@ -121,7 +119,7 @@ public static class Scenes
         timer.interval = 2;
 
         var discoLight = Add("DiscoLight", 0, 2);
-        discoLight.AddComponent<Light>().color = new Color(1, 1, 1);
+        discoLight.AddComponent<Light>();
         var cookies = discoLight.AddComponent<CycleCookiesTimer>();
         cookies.cookies = new[] { new Cubemap { name = "Stars" }, new Cubemap { name = "Hearts" }, new Cubemap { name = "Moons" } };
         cookies.interval = 2;

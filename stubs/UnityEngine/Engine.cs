@@ -63,7 +63,7 @@ namespace UnityEngine
             foreach (var due in routines.Where(r => Time.time >= r.due).ToList())
             {
                 routines.Remove(due);
-                if (Alive(due.owner)) Resume(due.owner, due.routine);
+                Resume(due.owner, due.routine);
             }
             foreach (var obj in destroyed)
             {
