@@ -15,11 +15,11 @@ public class SelectBoardSizeButton : MonoBehaviour
         // equal.
         if (GameController.settings.CardColumns == NbrColumns && GameController.settings.CardRows == NbrRows && ButtonFrame != null)
         {
-            var myButtonFram = Instantiate(ButtonFrame) as Transform;
-            myButtonFram.position = this.transform.position;
+            var myButtonFrame = Instantiate(ButtonFrame) as Transform;
+            myButtonFrame.position = this.transform.position;
             // One unit further along z than the button, at the button's scale.
-            myButtonFram.Translate(0,0,1);
-            myButtonFram.localScale = this.transform.localScale;
+            myButtonFrame.Translate(0,0,1);
+            myButtonFrame.localScale = this.transform.localScale;
         }
         
     }

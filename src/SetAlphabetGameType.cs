@@ -11,10 +11,10 @@ public class SetAlphabetGameType : MonoBehaviour
         // Frames the letter case currently saved, one unit further along z.
         if (GameController.settings.GameType == GameType && ButtonFrame != null)
         {
-            var myButtonFram = Instantiate(ButtonFrame) as Transform;
-            myButtonFram.position = this.transform.position;
-            myButtonFram.Translate(0, 0, 1);
-            myButtonFram.localScale = this.transform.localScale;
+            var myButtonFrame = Instantiate(ButtonFrame) as Transform;
+            myButtonFrame.position = this.transform.position;
+            myButtonFrame.Translate(0, 0, 1);
+            myButtonFrame.localScale = this.transform.localScale;
         }
     }
 
