@@ -137,7 +137,6 @@ public class CardBehavior : MonoBehaviour
     {
         gameController.CurrentState = GameStateEnum.WaitingForFlipUpAnimationEnd;
         State = CardState.FlippigUp;
-        gameController.CurrentState = GameStateEnum.WaitingForFlipUpAnimationEnd;
         gameController.SecondCardSelected = this;
 
         StartFlipUpAnimation();
