@@ -80,7 +80,7 @@ public class GameController : MonoBehaviour
     {
         // The letter pool follows the chosen voice. It is set before the size check, so it changes
         // even when the size check rejects the board.
-        Model.AvailableCards = AvailableLetters[settings.CurrentVoiceIndex].Select(c => c.ToString()).ToList();
+        Model.AvailableCards = AvailableLetters[settings.CurrentVoiceIndex].ToList();
 
         // Every card needs a partner, so an odd card count leaves the board untouched.
         if ((nbrRows * nbrColumns) % 2 != 0)
