@@ -105,7 +105,7 @@ public class GameController : MonoBehaviour
         var rowsInclSpacing = nbrRows+1;
 
         // calculate total width and with, including spacing
-        var boardWidth = columnsInclSpacing * spacingPerSquare + nbrColumns + 0;
+        var boardWidth = columnsInclSpacing * spacingPerSquare + nbrColumns;
         var boardHeight = rowsInclSpacing * spacingPerSquare + nbrRows * letterRatio;
 
         // calculate biggest with and height we can fit in the camera
